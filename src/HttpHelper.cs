@@ -1,4 +1,5 @@
 using System;
+using System.Configuration;
 using System.Net;
 using System.Text;
 
@@ -10,8 +11,8 @@ namespace BossTimerClient
     /// </summary>
     public static class HttpHelper
     {
-        public const string API_LOGIN = "https://api.bosstimer.example/api/client/Login";
-        public const string API_API = "https://api.bosstimer.example/api/client/Api";
+        public static readonly string API_LOGIN = ConfigurationManager.AppSettings["ApiBase"] + "/api/client/Login";
+        public static readonly string API_API = ConfigurationManager.AppSettings["ApiBase"] + "/api/client/Api";
         // 客户端版本号
         public const string Version = "3.0.1";
 
