@@ -35,6 +35,7 @@ namespace BossTimerClient
         private System.Windows.Forms.DataGridViewTextBoxColumn colRefreshTime;
         private System.Windows.Forms.DataGridViewTextBoxColumn colRemainTime;
         private System.Windows.Forms.DataGridViewTextBoxColumn colBossId;
+        private System.Windows.Forms.DataGridViewTextBoxColumn colMode;
         private System.Windows.Forms.ComboBox cmbAlertMin;
         private System.Windows.Forms.Label lbAlertTime;
         /// <summary>
@@ -81,10 +82,6 @@ namespace BossTimerClient
             dgvBosses.RowHeadersVisible = false;
             dgvBosses.GridColor = Color.FromArgb(42, 42, 58);
             lblTime.Text = System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
-            for (int i = 1; i <= 30; i++)
-            {
-                cmbAlertMin.Items.Add(i.ToString() + " 分钟");
-            }
             // Item i stands for i + 1 minutes, so index 9 selects 10. Setting the index raises
             // cmbAlertMin_SelectedIndexChanged, which posts the value to the server.
             cmbAlertMin.SelectedIndex = 9;
@@ -306,6 +303,8 @@ namespace BossTimerClient
                 using (MemoryStream ms = new MemoryStream(Resources.boss))
                 {
                     System.Media.SoundPlayer player = new System.Media.SoundPlayer(ms);
+                    // Mono's Play reads the stream on another thread, so load it before it is disposed.
+                    player.Load();
                     player.Play();
                 }
             }
@@ -389,6 +388,7 @@ namespace BossTimerClient
             this.colRefreshTime = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.colRemainTime = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.colBossId = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.colMode = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.statusStrip.SuspendLayout();
             this.panel1.SuspendLayout();
             this.panel2.SuspendLayout();
@@ -535,7 +535,8 @@ namespace BossTimerClient
             this.colKiller,
             this.colRefreshTime,
             this.colRemainTime,
-            this.colBossId});
+            this.colBossId,
+            this.colMode});
             this.dgvBosses.Dock = System.Windows.Forms.DockStyle.Fill;
             this.dgvBosses.Location = new System.Drawing.Point(0, 0);
             this.dgvBosses.Margin = new System.Windows.Forms.Padding(2, 15, 2, 15);
@@ -587,6 +588,14 @@ namespace BossTimerClient
             this.colBossId.Name = "colBossId";
             this.colBossId.ReadOnly = true;
             this.colBossId.Visible = false;
+            //
+            // colMode
+            //
+            this.colMode.HeaderText = "模式";
+            this.colMode.MinimumWidth = 8;
+            this.colMode.Name = "colMode";
+            this.colMode.ReadOnly = true;
+            this.colMode.Visible = false;
             //
             // BossListForm
             //
