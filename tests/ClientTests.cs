@@ -30,7 +30,7 @@ namespace BossTimerClient.Tests
                 dir = Path.GetDirectoryName(dir);
             }
             Environment.SetEnvironmentVariable("ALSA_CONFIG_PATH", Path.Combine(dir, "stubs", "asound.conf"));
-            server = Process.Start(new ProcessStartInfo("python3", "\"" + Path.Combine(dir, "stubs", "server.py") + "\" " + port) { UseShellExecute = false, RedirectStandardError = true });
+            server = Process.Start(new ProcessStartInfo("python3", "\"" + Path.Combine(dir, "stubs", "server.py") + "\" " + port) { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true });
             server.BeginErrorReadLine();
             for (int i = 0; ; i++)
             {
