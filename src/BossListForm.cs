@@ -83,7 +83,7 @@ namespace BossTimerClient
             dgvBosses.GridColor = Color.FromArgb(42, 42, 58);
             lblTime.Text = System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
             // Item i stands for i + 1 minutes, so index 9 selects 10. Setting the index raises
-            // cmbAlertMin_SelectedIndexChanged, which posts the value to the server.
+            // cmbAlertMin_SelectedIndexChanged, which posts nothing while no team is chosen.
             cmbAlertMin.SelectedIndex = 9;
             LoadTeams();
             timerRefresh.Start();
@@ -352,9 +352,15 @@ namespace BossTimerClient
 
         private void cmbAlertMin_SelectedIndexChanged(object sender, EventArgs e)
         {
-            // Index i means i + 1 minutes. This also runs on programmatic index changes, and each
-            // one is posted to the server; the response is not read.
+            // Index i means i + 1 minutes. This also runs on programmatic index changes; once a
+            // team is chosen, each one is kept for that team and posted to the server, and the
+            // response is not read.
             alertMinutes = cmbAlertMin.SelectedIndex + 1;
+            if (currentTeamId == null)
+            {
+                return;
+            }
+            teamAlertMinutes[cmbTeams.SelectedIndex] = alertMinutes;
             string content = "{\"token\":\"" + token + "\",\"action\":\"updateMemberSettings\",\"params\":{\"teamId\":\"" + currentTeamId + "\",\"alertMinutes\":" + alertMinutes.ToString() + "},\"clientType\":\"win\",\"version\":\"3.0.1\"}";  // 请求API版本
             HttpHelper.HttpPost(HttpHelper.API_API, content);
         }

@@ -184,6 +184,10 @@ namespace BossTimerClient.Tests
             ComboBox alert = (ComboBox)Field(list, "cmbAlertMin");
             Assert.Equal(30, alert.Items.Count);
             alert.SelectedItem = "20 分钟";
+            ComboBox teams = (ComboBox)Field(list, "cmbTeams");
+            teams.SelectedIndex = 1;
+            teams.SelectedIndex = 0;
+            Assert.Equal("20 分钟", alert.SelectedItem);
             list.Close();
 
             BossListForm again = OpenList("alice", "alice123");
