@@ -2,6 +2,7 @@ using System;
 using System.Configuration;
 using System.Net;
 using System.Text;
+using System.Web.Script.Serialization;
 
 namespace BossTimerClient
 {
@@ -36,7 +37,8 @@ namespace BossTimerClient
                 {
                     return "{\"code\":401,\"msg\":\"令牌无效或已过期\"}";
                 }
-                return "{\"code\":500,\"msg\":\"网络错误：" + e.Message + "\"}";
+                // The serializer escapes quotes and control characters in the message.
+                return new JavaScriptSerializer().Serialize(new { code = 500, msg = "网络错误：" + e.Message });
             }
         }
     }
