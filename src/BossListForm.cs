@@ -60,7 +60,7 @@ namespace BossTimerClient
 
         private void BossListForm_Load(object sender, EventArgs e)
         {
-            this.Text = "Boss列表 - Boss团队计时器 v3.0.1";  // 标题栏版本号
+            this.Text = "Boss列表 - Boss团队计时器 v" + HttpHelper.Version;  // 标题栏版本号
             // 强制取消所有系统默认白底样式
             dgvBosses.EnableHeadersVisualStyles = false;
             // 表头背景深蓝 前景金色
@@ -92,7 +92,7 @@ namespace BossTimerClient
 
         private void LoadTeams()
         {
-            string content = "{\"token\":\"" + token + "\",\"action\":\"getTeams\",\"clientType\":\"win\",\"version\":\"3.0.1\"}";  // 请求API版本
+            string content = "{\"token\":\"" + token + "\",\"action\":\"getTeams\",\"clientType\":\"win\",\"version\":\"" + HttpHelper.Version + "\"}";  // 请求API版本
             string resp = HttpHelper.HttpPost(HttpHelper.API_API, content);
             JavaScriptSerializer ser = new JavaScriptSerializer();
             Dictionary<string, object> json = ser.Deserialize<Dictionary<string, object>>(resp);
@@ -361,7 +361,7 @@ namespace BossTimerClient
                 return;
             }
             teamAlertMinutes[cmbTeams.SelectedIndex] = alertMinutes;
-            string content = "{\"token\":\"" + token + "\",\"action\":\"updateMemberSettings\",\"params\":{\"teamId\":\"" + currentTeamId + "\",\"alertMinutes\":" + alertMinutes.ToString() + "},\"clientType\":\"win\",\"version\":\"3.0.1\"}";  // 请求API版本
+            string content = "{\"token\":\"" + token + "\",\"action\":\"updateMemberSettings\",\"params\":{\"teamId\":\"" + currentTeamId + "\",\"alertMinutes\":" + alertMinutes.ToString() + "},\"clientType\":\"win\",\"version\":\"" + HttpHelper.Version + "\"}";  // 请求API版本
             HttpHelper.HttpPost(HttpHelper.API_API, content);
         }
 
