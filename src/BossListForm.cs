@@ -211,8 +211,6 @@ namespace BossTimerClient
                 string nextTimeStr = b["nextRefreshTime"].ToString();
                 string killer = b.ContainsKey("killerName") ? b["killerName"]?.ToString() ?? "无" : "无";
                 DateTime nextTime = DateTimeOffset.FromUnixTimeMilliseconds(Convert.ToInt64(nextTimeStr)).LocalDateTime;
-                // nextTime already has Kind Local, so ToLocalTime returns it unchanged.
-                DateTime displayTime = nextTime.ToLocalTime();
                 double totalSeconds = (nextTime - now).TotalSeconds;
                 // This is positive only once a boss is due: 20 minutes past gives totalSeconds
                 // -1200 and 20 here.
@@ -220,7 +218,7 @@ namespace BossTimerClient
                 bool isTimeout = totalSeconds <= 0;
                 string timeText = FormatRemainTime(totalSeconds, interval);
                 string bossMode = b["mode"].ToString();
-                int rowIndex = dgvBosses.Rows.Add(name, killer, displayTime.ToString("yyyy-MM-dd HH:mm"), timeText, id, bossMode);
+                int rowIndex = dgvBosses.Rows.Add(name, killer, nextTime.ToString("yyyy-MM-dd HH:mm"), timeText, id, bossMode);
                 // 超时15分钟内显示绿色  超时15分钟后恢复原色
                 if (isTimeout)
                 {
