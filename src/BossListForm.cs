@@ -79,8 +79,6 @@ namespace BossTimerClient
             dgvBosses.DefaultCellStyle.Font = new Font("Microsoft YaHei", 10);
             dgvBosses.ColumnHeadersDefaultCellStyle.Font = new Font("Microsoft YaHei", 10, FontStyle.Bold);
             dgvBosses.RowTemplate.Height = 30;
-            dgvBosses.RowHeadersVisible = false;
-            dgvBosses.GridColor = Color.FromArgb(42, 42, 58);
             lblTime.Text = System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
             // Item i stands for i + 1 minutes, so index 9 selects 10. Setting the index raises
             // cmbAlertMin_SelectedIndexChanged, which posts nothing while no team is chosen.
