@@ -79,7 +79,7 @@ namespace BossTimerClient
             dgvBosses.DefaultCellStyle.Font = new Font("Microsoft YaHei", 10);
             dgvBosses.ColumnHeadersDefaultCellStyle.Font = new Font("Microsoft YaHei", 10, FontStyle.Bold);
             dgvBosses.RowTemplate.Height = 30;
-            lblTime.Text = System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
+            lblTime.Text = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
             // Item i stands for i + 1 minutes, so index 9 selects 10. Setting the index raises
             // cmbAlertMin_SelectedIndexChanged, which posts nothing while no team is chosen.
             cmbAlertMin.SelectedIndex = 9;
@@ -146,7 +146,7 @@ namespace BossTimerClient
 
         private void timerClock_Tick(object sender, EventArgs e)
         {
-            lblTime.Text = System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
+            lblTime.Text = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
         }
 
         public void LoadBossList()
@@ -298,7 +298,7 @@ namespace BossTimerClient
             {
                 using (MemoryStream ms = new MemoryStream(Resources.boss))
                 {
-                    System.Media.SoundPlayer player = new System.Media.SoundPlayer(ms);
+                    SoundPlayer player = new SoundPlayer(ms);
                     // Mono's Play reads the stream on another thread, so load it before it is disposed.
                     player.Load();
                     player.Play();
